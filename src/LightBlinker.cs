@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+
+public class LightBlinker : MonoBehaviour {
+	public GameObject Dengg;
+
+	/// <summary>
+	/// Each frame starts a new 0.5 s coroutine that sets the opposite state, which makes Dengg
+	/// blink.
+	/// </summary>
+	void Update () {
+		if(Dengg.activeSelf)
+		{
+			StartCoroutine("T");
+		}
+		if(!Dengg.activeSelf)
+		{
+			StartCoroutine("F");
+		}
+	
+	}
+    IEnumerator T()
+    {
+		yield return new WaitForSeconds(0.5f);
+		Dengg.SetActive(false);
+	}
+	IEnumerator F()
+	{
+		yield return new WaitForSeconds(0.5f);
+		Dengg.SetActive(true);
+	}
+}
