@@ -308,8 +308,6 @@ public class QuestionPanel : MonoBehaviour {
 	public void QuesSeven0()
 	{
 		print("+++++++");
-		// LightMa is switched on before the order check, so an out-of-order click also lights it.
-		LightMa.gameObject.SetActive(true);
 		tipLabel.gameObject.SetActive(false);
 		// This sub-step needs the 8 set by QuesSeven. It keeps index at 8, so QuesEight follows
 		// it.
@@ -463,14 +461,12 @@ public class QuestionPanel : MonoBehaviour {
 			SubBtn.gameObject.SetActive(true);
 			sprites[9].gameObject.SetActive(true);
 			tipLabel.gameObject.SetActive(false);
+			Invoke("Tchu",30);
 		}
 		else
 		{
 			tipLabel.gameObject.SetActive(true);
 		}
-		// This runs 30 s after every call, whether the step was accepted or not, so the exit
-		// object always appears.
-		Invoke("Tchu",30);
 	}
 	public void SubMit()
 	{

@@ -9,8 +9,9 @@ public class SliderContro : MonoBehaviour {
 	public UnityStandardAssets.ImageEffects.Fisheye fisheye;
 	public void SetCameraField()
 	{
-		// Maps slider 0..1 to 45..165, so 0.5 shows 105. Only the label changes.
-		cameraText.text = Mathf.RoundToInt(45f + camUiSlider.value * 120f).ToString();
+		// Maps slider 0..1 to a field of view of 45..165, so 0.5 shows 105.
+		mainCamera.fieldOfView = 45f + camUiSlider.value * 120f;
+		cameraText.text = Mathf.RoundToInt(mainCamera.fieldOfView).ToString();
 	}
 	public void SetFishYe()
 	{

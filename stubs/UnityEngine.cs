@@ -203,6 +203,7 @@ namespace UnityEngine
 
 		public Rect rect { get; set { field = value; Engine.Log($"{gameObject.name} rect {value}"); } } = new Rect(0, 0, 1, 1);
 		public float orthographicSize { get; set { field = value; Engine.Log($"{gameObject.name} orthographicSize {value}"); } } = 5;
+		public float fieldOfView { get; set { field = value; Engine.Log($"{gameObject.name} fieldOfView {value}"); } } = 60;
 
 		/// <summary>
 		/// An orthographic projection: the screen's centre is the camera's position, and its height

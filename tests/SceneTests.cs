@@ -51,11 +51,13 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void AStepOutOfTurnWarnsAndAnAcceptedStepTakesNoSecondClick()
+	public void AStepOutOfTurnOnlyWarnsAndAnAcceptedStepTakesNoSecondClick()
 	{
-		string screen = Run("click QuesTwo");
+		string screen = Run("click QuesTwo", "click QuesSeven0", "click CheckTenthStep", "wait 31");
 		Assert.Contains("tipLabel on", screen);
 		Assert.DoesNotContain("tick2 on", screen);
+		Assert.DoesNotContain("LightMa on", screen);
+		Assert.DoesNotContain("tuichu on", screen);
 
 		screen = Run("click QuesOne", "click QuesOne");
 		Assert.Single(screen.Split('\n'), line => line.EndsWith("UIleft Forward"));
@@ -90,10 +92,11 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void TheSlidersSetTheLabelAndTheFisheyeStrengths()
+	public void TheSlidersSetTheFieldOfViewAndTheFisheyeStrengths()
 	{
 		string screen = Run("slide camera 0.5", "click SetCameraField", "slide fisheye 0.4", "click SetFishYe");
 		Assert.Contains("cameraText text 105", screen);
+		Assert.Equal(105, Camera.main.fieldOfView);
 		Assert.Contains("fisheye strengthX 0.4", screen);
 		Assert.Contains("fisheye strengthY 0.4", screen);
 
