@@ -72,6 +72,7 @@ public class QuestionPanel : MonoBehaviour {
 	/// <summary>
 	/// b gates the gesture handlers. OnGestureTriggered and kaimen5 act only while it is false, and
 	/// kaimen acts only while it is true. IEstep1 and IEstep5 clear it, and IEstep3 sets it.
+	/// Each handler also needs its own hint (shoushi[0], [1] or [3]) showing, so it acts once.
 	/// </summary>
 	bool b =true;
 	public IEnumerator IEstep1()
@@ -119,7 +120,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void OnGestureTriggered()
 	{
-		if(!b)
+		if(!b && shoushi[0].activeSelf)
 		{
 			StartCoroutine("IEstep01");
 		}
@@ -169,7 +170,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void kaimen()
 	{
-		if(b)
+		if(b && shoushi[1].activeSelf)
 		{
 			donghua2.Play("Take 0017");
 			donghua2["Take 0017"].speed = 1;
@@ -254,7 +255,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void kaimen5()
 	{
-		if(!b)
+		if(!b && shoushi[3].activeSelf)
 		{
 			donghua2.Play("Take 00117");
 			shoushi[3].SetActive(false);
