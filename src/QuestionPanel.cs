@@ -70,11 +70,11 @@ public class QuestionPanel : MonoBehaviour {
 		StartCoroutine("IEstep1");
 	}
 	/// <summary>
-	/// b gates the gesture handlers. OnGestureTriggered and kaimen5 act only while it is false, and
-	/// kaimen acts only while it is true. IEstep1 and IEstep5 clear it, and IEstep3 sets it.
+	/// kaimenTurn gates the gesture handlers. OnGestureTriggered and kaimen5 act only while it is
+	/// false, and kaimen acts only while it is true. IEstep1 and IEstep5 clear it, and IEstep3 sets it.
 	/// Each handler also needs its own hint (shoushi[0], [1] or [3]) showing, so it acts once.
 	/// </summary>
-	bool b =true;
+	bool kaimenTurn =true;
 	public IEnumerator IEstep1()
 	{
 		UIleft.PlayForward();
@@ -87,7 +87,7 @@ public class QuestionPanel : MonoBehaviour {
 		donghua1["Take 001"].speed = 1;
 		yield return new WaitForSeconds(3);
 		shoushi[0].SetActive(true);
-		b = false;
+		kaimenTurn = false;
 		yield return new WaitForSeconds(3);
 	}
 	public IEnumerator IEstep01()
@@ -120,7 +120,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void OnGestureTriggered()
 	{
-		if(!b && shoushi[0].activeSelf)
+		if(!kaimenTurn && shoushi[0].activeSelf)
 		{
 			StartCoroutine("IEstep01");
 		}
@@ -170,7 +170,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void kaimen()
 	{
-		if(b && shoushi[1].activeSelf)
+		if(kaimenTurn && shoushi[1].activeSelf)
 		{
 			donghua2.Play("Take 0017");
 			donghua2["Take 0017"].speed = 1;
@@ -199,7 +199,7 @@ public class QuestionPanel : MonoBehaviour {
 
 		yield return new WaitForSeconds(10);
 		shoushi[1].SetActive(true);
-		b = true;
+		kaimenTurn = true;
 	
 	}
 	public void PlayReverseAndVoice()
@@ -255,7 +255,7 @@ public class QuestionPanel : MonoBehaviour {
 	}
 	public void kaimen5()
 	{
-		if(!b && shoushi[3].activeSelf)
+		if(!kaimenTurn && shoushi[3].activeSelf)
 		{
 			donghua2.Play("Take 00117");
 			shoushi[3].SetActive(false);
@@ -280,7 +280,7 @@ public class QuestionPanel : MonoBehaviour {
 		donghua2["Take 00115"].speed = 1;
 		yield return new WaitForSeconds(14);
 		shoushi[3].SetActive(true);
-		b = false;
+		kaimenTurn = false;
 	}
 
 
