@@ -11,20 +11,20 @@ public class LightBlinker : MonoBehaviour {
 	void Update () {
 		if(Dengg.activeSelf)
 		{
-			StartCoroutine("T");
+			StartCoroutine("TurnOff");
 		}
 		if(!Dengg.activeSelf)
 		{
-			StartCoroutine("F");
+			StartCoroutine("TurnOn");
 		}
 	
 	}
-    IEnumerator T()
+    IEnumerator TurnOff()
     {
 		yield return new WaitForSeconds(0.5f);
 		Dengg.SetActive(false);
 	}
-	IEnumerator F()
+	IEnumerator TurnOn()
 	{
 		yield return new WaitForSeconds(0.5f);
 		Dengg.SetActive(true);
